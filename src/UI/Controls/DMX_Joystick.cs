@@ -11,9 +11,6 @@ using Spectrum.UI.RuntimeDesigner;
 using Spectrum.Adapters.DMX;
 using Spectrum.Adapters.XML;
 using Spectrum.Adapters.DMX.Components;
-using Spectrum.Data.Networks;
-using Spectrum.Data.Networks.Packets.DMX;
-using Spectrum.Data.Networks.Clients;
 
 using System.Collections;
 using System.Reflection;

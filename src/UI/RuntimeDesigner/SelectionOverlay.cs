@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using Spectrum.UI.Controls;
+using Spectrum.UI.Dialogs;
 
 namespace Spectrum.UI.RuntimeDesigner
 {
@@ -230,6 +231,11 @@ namespace Spectrum.UI.RuntimeDesigner
 
         private void SetDesignableHandles(bool Setting)
         {
+            // Mono's anchoring skips hidden children, so the handles are put on the overlay's
+            // current edges before they show.
+            HandleRC.Location = new Point(ClientSize.Width - HandleRC.Width, (ClientSize.Height - HandleRC.Height) / 2);
+            HandleBC.Location = new Point((ClientSize.Width - HandleBC.Width) / 2, ClientSize.Height - HandleBC.Height);
+            HandleBR.Location = new Point(ClientSize.Width - HandleBR.Width, ClientSize.Height - HandleBR.Height);
             HandleRC.Visible = Setting;
             HandleBC.Visible = Setting;
             HandleBR.Visible = Setting;

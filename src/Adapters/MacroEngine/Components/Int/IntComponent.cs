@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 
 using Spectrum.Data.Components;
-using Spectrum.Adapters.MacroEngine.Editors.Int;
+using Spectrum.Adapters.MacroEngine.Components.Int.ClassConverters;
 
 namespace Spectrum.Adapters.MacroEngine.Components.Int
 {
