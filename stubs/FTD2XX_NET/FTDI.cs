@@ -52,6 +52,11 @@ namespace FTD2XX_NET
             return uint.TryParse(Environment.GetEnvironmentVariable("FTD2XX_DEVICES"), out count) ? count : 0;
         }
 
+        private static string Description(uint index)
+        {
+            return "USB-DMX Interface " + (index + 1);
+        }
+
         private FT_STATUS OpenStatus()
         {
             return _open ? FT_STATUS.FT_OK : FT_STATUS.FT_DEVICE_NOT_OPENED;
@@ -70,14 +75,17 @@ namespace FTD2XX_NET
             {
                 devicelist[i] = new FT_DEVICE_INFO_NODE();
                 devicelist[i].ID = i + 1;
-                devicelist[i].Description = "USB-DMX Interface " + (i + 1);
+                devicelist[i].Description = Description(i);
                 devicelist[i].Type = FT_DEVICE.FT_DEVICE_232R;
             }
             return FT_STATUS.FT_OK;
         }
 
-        public FT_STATUS OpenByIndex(uint index)
+        public FT_STATUS OpenByDescription(string description)
         {
+            uint index = 0;
+            while (index < AttachedCount() && Description(index) != description)
+                index++;
             if (index >= AttachedCount())
                 return FT_STATUS.FT_DEVICE_NOT_FOUND;
             lock (_openDevices)

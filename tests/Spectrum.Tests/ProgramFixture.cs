@@ -14,7 +14,7 @@ using Xunit;
 namespace Spectrum.Tests
 {
     /// <summary>
-    /// Starts the program as MainFlow does, with one simulated interface whose frames are captured
+    /// Starts the program as MainFlow does, with two simulated interfaces whose frames are captured
     /// in a folder, and shows the main window; shuts it down at the end.
     /// </summary>
     public class ProgramFixture : IDisposable
@@ -24,7 +24,7 @@ namespace Spectrum.Tests
         public ProgramFixture()
         {
             Directory.CreateDirectory(CaptureFolder);
-            Environment.SetEnvironmentVariable("FTD2XX_DEVICES", "1");
+            Environment.SetEnvironmentVariable("FTD2XX_DEVICES", "2");
             Environment.SetEnvironmentVariable("FTD2XX_CAPTURE", CaptureFolder);
             MainFlow.GetMethod("Initialize", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
             StaticItems.Main.Show();

@@ -43,8 +43,8 @@ namespace Spectrum.Adapters.DMX
         }
 
         /// <summary>
-        /// Opens the first FTDI device and configures it for DMX. Any failing step throws and
-        /// leaves the adapter uninitialized, so a retry runs the full sequence.
+        /// Opens the FTDI device that DeviceInfo describes and configures it for DMX. Any failing
+        /// step throws and leaves the adapter uninitialized, so a retry runs the full sequence.
         /// </summary>
         public void Initialize()
         {
@@ -55,7 +55,7 @@ namespace Spectrum.Adapters.DMX
             CyclePort();
             ResetDevice();
 
-            _ftStatus = OpenByIndex(0);
+            _ftStatus = OpenByDescription(_deviceInfo.Description);
             if (_ftStatus != FT_STATUS.FT_OK)
                 throw new spectrum_exception("Failed to open device (error " + _ftStatus.ToString() + ")", ExceptionLevel.Fatal_Error);
 

@@ -123,7 +123,7 @@ namespace Spectrum.Adapters.DMX
 
         public DMX_Value GetData(DMX_Channel Channel)
         {
-            return new DMX_Value(0);
+            return _adapters[0].GetData(Channel);
         }
         /// <summary>
         /// The same channel value is written to every adapter in the list.
@@ -134,6 +134,7 @@ namespace Spectrum.Adapters.DMX
             {
                 device.SetData(Channel, Value);
             }
+            OnDMX_DataChanged();
         }
 
         public event EventHandler DMX_DataChanged;
