@@ -4,6 +4,8 @@ namespace Spectrum.UI
     {
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.ToolStrip ToolStrip;
+        private System.Windows.Forms.ToolStripButton OpenButton;
+        private System.Windows.Forms.ToolStripButton SaveButton;
         private System.Windows.Forms.ToolStripButton AddDisplayButton;
         private System.Windows.Forms.ToolStripButton AddJoystickButton;
         private System.Windows.Forms.ToolStripButton DesignButton;
@@ -22,6 +24,8 @@ namespace Spectrum.UI
         private void InitializeComponent()
         {
             this.ToolStrip = new System.Windows.Forms.ToolStrip();
+            this.OpenButton = new System.Windows.Forms.ToolStripButton();
+            this.SaveButton = new System.Windows.Forms.ToolStripButton();
             this.AddDisplayButton = new System.Windows.Forms.ToolStripButton();
             this.AddJoystickButton = new System.Windows.Forms.ToolStripButton();
             this.DesignButton = new System.Windows.Forms.ToolStripButton();
@@ -31,6 +35,8 @@ namespace Spectrum.UI
             // ToolStrip
             // 
             this.ToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.OpenButton,
+            this.SaveButton,
             this.AddDisplayButton,
             this.AddJoystickButton,
             this.DesignButton});
@@ -38,6 +44,19 @@ namespace Spectrum.UI
             this.ToolStrip.Name = "ToolStrip";
             this.ToolStrip.Size = new System.Drawing.Size(800, 25);
             this.ToolStrip.TabIndex = 0;
+            // 
+            // OpenButton
+            // 
+            this.OpenButton.Name = "OpenButton";
+            this.OpenButton.Text = "Open";
+            this.OpenButton.Click += new System.EventHandler(this.OpenButton_Click);
+            // 
+            // SaveButton
+            // 
+            this.SaveButton.Image = global::Spectrum.Properties.Resources.SaveButton;
+            this.SaveButton.Name = "SaveButton";
+            this.SaveButton.Text = "Save";
+            this.SaveButton.Click += new System.EventHandler(this.SaveButton_Click);
             // 
             // AddDisplayButton
             // 

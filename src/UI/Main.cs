@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Spectrum.Adapters.XML;
 using Spectrum.UI.Controls;
 
 namespace Spectrum.UI
@@ -25,6 +26,20 @@ namespace Spectrum.UI
             DesignPanel panel = new DesignPanel();
             panel.MdiParent = this;
             panel.Show();
+        }
+
+        private void OpenButton_Click(object sender, EventArgs e)
+        {
+            // A cancelled dialog returns null.
+            DesignPanel panel = XML_Persister.OpenFile() as DesignPanel;
+            if (panel == null) return;
+            panel.MdiParent = this;
+            panel.Show();
+        }
+
+        private void SaveButton_Click(object sender, EventArgs e)
+        {
+            XML_Persister.SaveFile(ActivePanel);
         }
 
         private void AddDisplayButton_Click(object sender, EventArgs e)

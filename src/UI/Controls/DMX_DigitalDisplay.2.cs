@@ -72,7 +72,23 @@ namespace Spectrum.UI.Controls
 
         public void XML_Persist(XmlDocument doc, XmlNode parent)
         {
+            XmlNode node = parent.AppendChild(doc.CreateElement(GetType().FullName));
+            node.Attributes.Append(XML_Persister.SetAttribute(doc, "X", Left));
+            node.Attributes.Append(XML_Persister.SetAttribute(doc, "Y", Top));
+            node.Attributes.Append(XML_Persister.SetAttribute(doc, "Width", Width));
+            node.Attributes.Append(XML_Persister.SetAttribute(doc, "Height", Height));
+            node.AppendChild(XML_Persister.SetElement(doc, "Channel", Channel));
+        }
 
+        /// <summary>
+        /// Restores what XML_Persist wrote.
+        /// </summary>
+        public DMX_DigitalDisplay(XmlDocument doc, XmlElement node)
+            : this()
+        {
+            Location = new System.Drawing.Point(int.Parse(XML_Persister.getAttribute(node, "X")), int.Parse(XML_Persister.getAttribute(node, "Y")));
+            Size = new System.Drawing.Size(int.Parse(XML_Persister.getAttribute(node, "Width")), int.Parse(XML_Persister.getAttribute(node, "Height")));
+            Channel = int.Parse(node["Channel"].InnerText);
         }
 
         public AttributeCollection GetAttributes()

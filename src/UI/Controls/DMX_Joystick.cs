@@ -583,6 +583,30 @@ namespace Spectrum.UI.Controls
 
         public void XML_Persist(System.Xml.XmlDocument doc, System.Xml.XmlNode parent)
         {
+            XmlNode node = parent.AppendChild(doc.CreateElement(GetType().FullName));
+            node.Attributes.Append(XML_Persister.SetAttribute(doc, "X", Left));
+            node.Attributes.Append(XML_Persister.SetAttribute(doc, "Y", Top));
+            node.Attributes.Append(XML_Persister.SetAttribute(doc, "Width", Width));
+            node.Attributes.Append(XML_Persister.SetAttribute(doc, "Height", Height));
+            node.AppendChild(XML_Persister.SetElement(doc, "ChannelX", ChannelX));
+            node.AppendChild(XML_Persister.SetElement(doc, "ChannelY", ChannelY));
+            node.AppendChild(XML_Persister.SetElement(doc, "Label", Label));
+        }
+
+        /// <summary>
+        /// Restores what XML_Persist wrote.
+        /// </summary>
+        public DMX_Joystick(XmlDocument doc, XmlElement node)
+            : this()
+        {
+            // Run a second time on the same instance, InitializeComponent does not scale the
+            // children under Mono; setting the designer's dimensions again scales them.
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            Location = new Point(int.Parse(XML_Persister.getAttribute(node, "X")), int.Parse(XML_Persister.getAttribute(node, "Y")));
+            Size = new Size(int.Parse(XML_Persister.getAttribute(node, "Width")), int.Parse(XML_Persister.getAttribute(node, "Height")));
+            ChannelX = int.Parse(node["ChannelX"].InnerText);
+            ChannelY = int.Parse(node["ChannelY"].InnerText);
+            Label = node["Label"].InnerText;
         }
 
         #endregion
