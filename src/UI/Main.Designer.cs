@@ -8,6 +8,7 @@ namespace Spectrum.UI
         private System.Windows.Forms.ToolStripButton SaveButton;
         private System.Windows.Forms.ToolStripButton AddDisplayButton;
         private System.Windows.Forms.ToolStripButton AddJoystickButton;
+        private System.Windows.Forms.ToolStripButton AddMacroButton;
         private System.Windows.Forms.ToolStripButton DesignButton;
 
         protected override void Dispose(bool disposing)
@@ -28,6 +29,7 @@ namespace Spectrum.UI
             this.SaveButton = new System.Windows.Forms.ToolStripButton();
             this.AddDisplayButton = new System.Windows.Forms.ToolStripButton();
             this.AddJoystickButton = new System.Windows.Forms.ToolStripButton();
+            this.AddMacroButton = new System.Windows.Forms.ToolStripButton();
             this.DesignButton = new System.Windows.Forms.ToolStripButton();
             this.ToolStrip.SuspendLayout();
             this.SuspendLayout();
@@ -39,6 +41,7 @@ namespace Spectrum.UI
             this.SaveButton,
             this.AddDisplayButton,
             this.AddJoystickButton,
+            this.AddMacroButton,
             this.DesignButton});
             this.ToolStrip.Location = new System.Drawing.Point(0, 0);
             this.ToolStrip.Name = "ToolStrip";
@@ -71,6 +74,13 @@ namespace Spectrum.UI
             this.AddJoystickButton.Name = "AddJoystickButton";
             this.AddJoystickButton.Text = "Add Joystick";
             this.AddJoystickButton.Click += new System.EventHandler(this.AddJoystickButton_Click);
+            // 
+            // AddMacroButton
+            // 
+            this.AddMacroButton.Image = global::Spectrum.Properties.Resources.Add_Macro;
+            this.AddMacroButton.Name = "AddMacroButton";
+            this.AddMacroButton.Text = "Add Macro";
+            this.AddMacroButton.Click += new System.EventHandler(this.AddMacroButton_Click);
             // 
             // DesignButton
             // 

@@ -1,7 +1,10 @@
 using System;
 using System.Windows.Forms;
+using Spectrum.Adapters.MacroEngine;
 using Spectrum.Adapters.XML;
+using Spectrum.Data;
 using Spectrum.UI.Controls;
+using Spectrum.UI.Dialogs;
 
 namespace Spectrum.UI
 {
@@ -50,6 +53,17 @@ namespace Spectrum.UI
         private void AddJoystickButton_Click(object sender, EventArgs e)
         {
             if (ActivePanel != null) ActivePanel.AddDMXControl(new DMX_Joystick());
+        }
+
+        // The schedule is edited, started and stopped in a property box beside the main window.
+        private void AddMacroButton_Click(object sender, EventArgs e)
+        {
+            MacroEventSchedule schedule = new MacroEventSchedule();
+            schedule.Adapter = StaticItems.DMX_AdapterManager.Adapters[0];
+            PropertyBox box = new PropertyBox() { Text = "Macro", PropertyGrid = { SelectedObject = schedule } };
+            // A schedule that stops by itself changes Active on its own thread, maybe after the box closed.
+            schedule.ActivityChanged += delegate { if (box.IsHandleCreated) box.BeginInvoke(new MethodInvoker(box.PropertyGrid.Refresh)); };
+            box.Show(this);
         }
 
         private void DesignButton_Click(object sender, EventArgs e)

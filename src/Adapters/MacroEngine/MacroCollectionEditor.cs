@@ -16,7 +16,8 @@ namespace Spectrum.Adapters.MacroEngine
         }
         protected override Type[] CreateNewItemTypes()
         {
-            return _Types;
+            // Mono's CollectionEditor asks for the types in its own constructor, before _Types is set.
+            return _Types ?? GetAssignableClasses(typeof(MacroEvent)).ToArray();
         }
         List<Type> GetAssignableClasses(Type classType)
         {

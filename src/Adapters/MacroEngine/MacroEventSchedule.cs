@@ -1,6 +1,8 @@
 using System.Threading;
 using Spectrum.Adapters.DMX;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing.Design;
 
 namespace Spectrum.Adapters.MacroEngine
 {
@@ -22,6 +24,7 @@ namespace Spectrum.Adapters.MacroEngine
         private DMX_Adapter _adapter;
         
         //This is the schedule
+        [Editor(typeof(MacroCollectionEditor), typeof(UITypeEditor))]
         public List<MacroEvent> EventSchedule
         {
             get { return _eventSchedule; }
