@@ -135,8 +135,15 @@ namespace FTD2XX_NET
             numBytesWritten = (uint)numBytesToWrite;
 
             string capture = Environment.GetEnvironmentVariable("FTD2XX_CAPTURE");
-            if (!string.IsNullOrEmpty(capture))
-                File.WriteAllBytes(Path.Combine(capture, "FTDI_" + (_index + 1) + ".dmx"), _frame.ToArray());
+            try
+            {
+                if (!string.IsNullOrEmpty(capture))
+                    File.WriteAllBytes(Path.Combine(capture, "FTDI_" + (_index + 1) + ".dmx"), _frame.ToArray());
+            }
+            catch (IOException)
+            {
+                // Held open by a reader of this process (Mono locks it): the next frame is captured.
+            }
             return FT_STATUS.FT_OK;
         }
     }
