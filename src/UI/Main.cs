@@ -9,8 +9,8 @@ using Spectrum.UI.Dialogs;
 namespace Spectrum.UI
 {
     /// <summary>
-    /// The main window: an MDI container of panels, with a tool strip that adds controls to the
-    /// active panel and switches its designer on and off.
+    /// The main window: an MDI container of panels, with a tool strip that opens and saves panels,
+    /// adds controls to the active panel, adds macros and switches the panel's designer on and off.
     /// </summary>
     public partial class Main : Form
     {
