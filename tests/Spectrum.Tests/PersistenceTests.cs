@@ -16,10 +16,6 @@ namespace Spectrum.Tests
     [Collection("Program")]
     public class PersistenceTests
     {
-        public PersistenceTests(ProgramFixture program)
-        {
-        }
-
         [Fact]
         public void SavedPanelOpensWithTheSameControlsAndSettings()
         {
