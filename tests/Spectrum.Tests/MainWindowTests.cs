@@ -133,6 +133,13 @@ namespace Spectrum.Tests
                 Assert.Equal(255, Value(50));
                 Assert.Equal(127, Value(51));
 
+                // Hovering rebuilds the list and keeps the acquired controller.
+                ProgramFixture.Raise(selector, "OnMouseEnter", EventArgs.Empty);
+                File.WriteAllText(axes, "0 65535");
+                joystick.UpdateStatus();
+                Assert.Equal(0, Value(50));
+                Assert.Equal(255, Value(51));
+
                 Adapter.SetData(new DMX_Channel(50), new DMX_Value(3));
                 Assert.Equal("Disabled", selector.Text);
 

@@ -238,9 +238,9 @@ namespace Spectrum.UI.Controls
 			
 			foreach(DeviceInstance di in dl)
 			{
-				//Device was detected, create it.
-				_joystickDevice = new Device(di.InstanceGuid);
-				joystickList.Add(_joystickDevice.DeviceInformation.InstanceName);
+				//Device was detected, create it. The acquired device in _joystickDevice stays as it is.
+				Device device = new Device(di.InstanceGuid);
+				joystickList.Add(device.DeviceInformation.InstanceName);
 			}
 
 			return joystickList;
