@@ -112,6 +112,11 @@ namespace Spectrum.Tests
             Assert.Equal(255, Value(40));
             Assert.Equal(joystick.ConvertDepth(255, pad.Height, pad.Height / 2), Value(41));
             Assert.Equal("255", Shown(display));
+
+            // A disposed (deleted) joystick no longer follows the adapter.
+            joystick.Dispose();
+            Adapter.SetData(new DMX_Channel(40), new DMX_Value(1));
+            Assert.Equal("  1", Shown(display));
         }
 
         [Fact]

@@ -24,6 +24,8 @@ namespace Spectrum.UI.Controls
             {
                 components.Dispose();
             }
+            // Unhooked from the adapter, which would otherwise keep updating the disposed digits.
+            if (disposing) Adapter = null;
             base.Dispose(disposing);
         }
 

@@ -73,6 +73,8 @@ namespace Spectrum.UI.Controls
 			{
 				components.Dispose();
 			}
+			// Unhooked from the adapter, which would otherwise keep drawing on the disposed pad.
+			if (disposing) Adapter = null;
 			base.Dispose(disposing);
 		}
 
