@@ -58,6 +58,7 @@ namespace Spectrum.Tests
             XmlElement node = doc.CreateElement("Node");
             node.Attributes.Append(XML_Persister.SetAttribute(doc, "X", 40));
             Assert.Equal("40", XML_Persister.getAttribute(node, "X"));
+            Assert.Equal("", XML_Persister.getAttribute(node, "Y"));
 
             Assert.Equal("<Label>a &lt;b&gt; &amp; c</Label>", XML_Persister.SetElement(doc, "Label", "a <b> & c").OuterXml);
             Assert.Equal("<Values><Item>3</Item><Item>10</Item></Values>", XML_Persister.SetArray(doc, "Values", "Item", new List<int> { 3, 10 }).OuterXml);

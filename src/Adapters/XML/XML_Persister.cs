@@ -112,10 +112,9 @@ namespace Spectrum.Adapters.XML
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(path);
 
-            // Expects the XML declaration as the first child, so the root element is its next
-            // sibling. That root's name is the type to build, and the document and root node
+            // The root element's name is the type to build, and the document and root node
             // become its constructor arguments.
-            IXMLpersistable o = (IXMLpersistable)BuildObject(xmlDoc.FirstChild.NextSibling.Name, new object[] { xmlDoc, xmlDoc.FirstChild.NextSibling }); 
+            IXMLpersistable o = (IXMLpersistable)BuildObject(xmlDoc.DocumentElement.Name, new object[] { xmlDoc, xmlDoc.DocumentElement }); 
             return o;
         }
         #endregion
@@ -125,7 +124,7 @@ namespace Spectrum.Adapters.XML
         {
             Type objectType = Type.GetType(stringType);
             // The type is checked before any instance is created.
-            if (objectType != null && !typeof(IXMLpersistable).IsAssignableFrom(objectType))
+            if (!typeof(IXMLpersistable).IsAssignableFrom(objectType))
                 throw new InvalidCastException("Type '" + stringType + "' does not implement IXMLpersistable.");
             // The parameterless constructor runs first. InvokeConstructor then runs a second,
             // matching constructor on the same instance, so the type needs both.
@@ -196,6 +195,8 @@ namespace Spectrum.Adapters.XML
             string a = "";
             try { a = node.Attributes.GetNamedItem(name).Value; }
             catch (FormatException) { }
+            // A node without that attribute gives the empty default too.
+            catch (NullReferenceException) { }
 
             return a;
         }
