@@ -78,6 +78,7 @@ namespace Spectrum.Tests
         {
             Counted first = new Counted(), second = new Counted();
             MacroEventSchedule schedule = new MacroEventSchedule() { FlowMode = FlowType.Repeat };
+            schedule.Active = false;
             schedule.EventSchedule.Add(first);
             schedule.EventSchedule.Add(second);
 

@@ -63,15 +63,17 @@ namespace Spectrum.Adapters.MacroEngine
                     // Yields the calling thread for 1 ms right after starting the worker thread.
                     Thread.Sleep(1);
                 }
-                else
+                // A schedule that is not running has no thread to stop.
+                else if (_thread != null)
                 {
                     //Stop
-                    _thread.Abort();
-                    // Only valid after Active was set true. Otherwise _thread and _worker are
-                    // still null.
+                    // A Once run is stopped by its own thread, which cannot abort or join itself:
+                    // it ends after this returns.
+                    bool ownThread = _thread == Thread.CurrentThread;
+                    if (!ownThread) _thread.Abort();
                     _worker.Stop();
-                    _thread.Join();
-                    while (_thread.IsAlive) Thread.Sleep(100);
+                    if (!ownThread) _thread.Join();
+                    while (!ownThread && _thread.IsAlive) Thread.Sleep(100);
                     _thread = null;
                     _worker = null;
                 }
