@@ -25,9 +25,9 @@ namespace Spectrum.UI.RuntimeDesigner
             get { return _designing; }
             set
             {
+                // Setting the value it already has changes nothing, so no overlay is added twice.
+                if (_designing == value) return;
                 _designing = value;
-                // Every assignment reruns the add or remove pass, even when the value has not
-                // changed.
                 if (_designing) ActivateDesigner();
                 else { DeactivateDesigner(); }
             }
@@ -94,7 +94,8 @@ namespace Spectrum.UI.RuntimeDesigner
         {
             if (!(c is IDesignableControl)) return;
 
-            foreach (Control o in ((IDesigner)this).DesignContainer.Controls)
+            // A copy is enumerated, so removing an overlay skips none of the controls after it.
+            foreach (Control o in new System.Collections.ArrayList(((IDesigner)this).DesignContainer.Controls))
             {
                 SelectionOverlay overlay = o as SelectionOverlay;
                 if (o.GetType() == typeof(SelectionOverlay)) //Is a SelectionOverlay

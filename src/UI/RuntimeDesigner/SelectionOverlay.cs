@@ -135,7 +135,7 @@ namespace Spectrum.UI.RuntimeDesigner
         /// </summary>
         int SnapTo(int value)
         {
-            return ((value + _snapGridSize / 2) / _snapGridSize) * _snapGridSize;
+            return (int)Math.Floor((value + _snapGridSize / 2) / (double)_snapGridSize) * _snapGridSize;
         }
 
         private void ControlGotFocus(object sender, EventArgs e)
@@ -249,7 +249,7 @@ namespace Spectrum.UI.RuntimeDesigner
 
         private void EditToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            new PropertyBox() { PropertyGrid = { SelectedObject = AttachedTo } }.ShowDialog();
+            using (PropertyBox box = new PropertyBox() { PropertyGrid = { SelectedObject = AttachedTo } }) box.ShowDialog();
         }
 
         private void SelectionOverlay_KeyDown(object sender, KeyEventArgs e)
