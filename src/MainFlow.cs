@@ -20,8 +20,9 @@ namespace Spectrum
         private static void Initialize()
         {
             // Startup Code
-            StaticItems.Running = true;
+            // Visual styles come first: touching StaticItems creates the main window.
             Application.EnableVisualStyles();
+            StaticItems.Running = true;
             // Well this makes things alot easier...
             Control.CheckForIllegalCrossThreadCalls = false;
             // For each output, start thread to process the input...

@@ -86,11 +86,10 @@ namespace Spectrum.Data.Components
         {
             IntRange retVal = Value;
 
-            if (retVal.Minimum < _minimum)
-                retVal.Minimum = _minimum;
-
-            if (retVal.Maximum > _maximum)
-                retVal.Maximum = _maximum;
+            // Both bounds are clamped into this range, so one lying wholly outside it ends up on
+            // its nearer edge.
+            retVal._minimum = ValidateValue(retVal._minimum);
+            retVal._maximum = ValidateValue(retVal._maximum);
 
             return retVal;
         }

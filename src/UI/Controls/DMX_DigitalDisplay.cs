@@ -32,6 +32,9 @@ namespace Spectrum.UI.Controls
                 {
 
                     control = (PictureBox)tableLayoutPanel1.Controls[i];
+                    // Each read of the image list gives a new copy, so the one shown until now is
+                    // disposed.
+                    if (control.Image != null) control.Image.Dispose();
                     if (CharIndex >= 0)
                         control.Image = DigitalNumber.Images[Convert.ToInt32(CharArray[CharIndex].ToString())];
                     else
