@@ -67,13 +67,15 @@ namespace Spectrum.Adapters.MacroEngine
                 else if (_thread != null)
                 {
                     //Stop
+                    _worker.Stop();
                     // A Once run is stopped by its own thread, which cannot abort or join itself:
                     // it ends after this returns.
-                    bool ownThread = _thread == Thread.CurrentThread;
-                    if (!ownThread) _thread.Abort();
-                    _worker.Stop();
-                    if (!ownThread) _thread.Join();
-                    while (!ownThread && _thread.IsAlive) Thread.Sleep(100);
+                    if (_thread != Thread.CurrentThread)
+                    {
+                        _thread.Abort();
+                        _thread.Join();
+                        while (_thread.IsAlive) Thread.Sleep(100);
+                    }
                     _thread = null;
                     _worker = null;
                 }
