@@ -46,18 +46,18 @@ namespace Spectrum.Data
         public static Form GetRootForm(Control Child)
         {
             bool rootfound = false;
-            Control pic = Child;
-            while (pic.Parent != null && rootfound == false)
+            Control control = Child;
+            while (control.Parent != null && rootfound == false)
             {
-                if (pic.Parent is Form)
+                if (control.Parent is Form)
                 {
                     Form thisform;
-                    thisform = (Form)pic.Parent;
+                    thisform = (Form)control.Parent;
                     rootfound = true;
                     return thisform;
                 }
                 // Step one level up; the loop ends at a control with no parent.
-                pic = pic.Parent;
+                control = control.Parent;
             }
             return null;
         }

@@ -32,11 +32,11 @@ namespace Spectrum.Tests
         }
 
         [Fact]
-        public void FindAdapaterMatchesTheIdAndRefusesOneThatIsNotANumber()
+        public void FindAdapterMatchesTheIdAndRefusesOneThatIsNotANumber()
         {
             DMX_AdapterManager manager = StaticItems.DMX_AdapterManager;
-            Assert.Same(manager.Adapters[1], manager.FindAdapater("2"));
-            Assert.Null(manager.FindAdapater("two"));
+            Assert.Same(manager.Adapters[1], manager.FindAdapter("2"));
+            Assert.Null(manager.FindAdapter("two"));
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Spectrum.Adapters.DMX
         /// IDs that fail UInt32.Parse are caught and skipped, so a non-numeric ID returns null
         /// instead of throwing.
         /// </summary>
-        public DMX_Adapter FindAdapater(string ID)
+        public DMX_Adapter FindAdapter(string ID)
         {
             foreach (DMX_Adapter adapter in _adapters)
             {

@@ -46,7 +46,7 @@ namespace Spectrum.Adapters.MacroEngine
             {
                 _active = value;
                 // ActivityChanged fires before the thread is started or stopped.
-                OnActiveChanged();
+                OnActivityChanged();
                 // The worker must exist before UpdateAdapter runs, because UpdateAdapter returns
                 // at once while _worker is null.
                 if (value)
@@ -97,7 +97,7 @@ namespace Spectrum.Adapters.MacroEngine
         public event System.EventHandler ActivityChanged;
 
         //Raise Event: OnActivityChanged
-        public void OnActiveChanged()
+        public void OnActivityChanged()
         {
             if (ActivityChanged != null) ActivityChanged(this, new System.EventArgs());
         }

@@ -19,7 +19,7 @@ namespace Spectrum.Adapters.MacroEngine
         // Invoke this method as a ThreadStart delegate to process the stored data...
         public void Start()
         {
-            int c = 0;
+            int index = 0;
             //Look for actions availible - if not, exit
             if (_eventSchedule.EventSchedule == null) return;
             if (_eventSchedule.EventSchedule.Count == 0) return;
@@ -27,20 +27,20 @@ namespace Spectrum.Adapters.MacroEngine
             while (Data.StaticItems.Running && _Running)
             {
                 if (_eventSchedule != null)
-                    _eventSchedule.EventSchedule[c].Execute();
+                    _eventSchedule.EventSchedule[index].Execute();
                 else
                 {
                     _Running = false;
                     return;
                 }
                 if (_eventSchedule.FlowMode == FlowType.Random)
-                    c = RandomNumGenerator.Next(0, _eventSchedule.EventSchedule.Count);
+                    index = RandomNumGenerator.Next(0, _eventSchedule.EventSchedule.Count);
                 else                    
-                    c++;
+                    index++;
 
                 
 
-                if (c > _eventSchedule.EventSchedule.Count - 1)
+                if (index > _eventSchedule.EventSchedule.Count - 1)
                 {
                     switch (_eventSchedule.FlowMode)
                     {
@@ -48,7 +48,7 @@ namespace Spectrum.Adapters.MacroEngine
                             _eventSchedule.Active = false;
                             break;
                         case FlowType.Repeat:
-                            c = 0;
+                            index = 0;
                             break;
                     }
                 }

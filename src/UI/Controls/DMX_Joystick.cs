@@ -49,7 +49,7 @@ namespace Spectrum.UI.Controls
         private DMX_Channel _channelX = new DMX_Channel();
         private DMX_Channel _channelY = new DMX_Channel();
         private DMX_Adapter _adapter;
-        private Label JoysickLabel;
+        private Label JoystickLabel;
 
 		#endregion
 
@@ -86,7 +86,7 @@ namespace Spectrum.UI.Controls
 			this.JoystickDisplay = new System.Windows.Forms.PictureBox();
 			this.DeviceSelector = new System.Windows.Forms.ComboBox();
 			this.RefreshTimer = new System.Windows.Forms.Timer(this.components);
-			this.JoysickLabel = new System.Windows.Forms.Label();
+			this.JoystickLabel = new System.Windows.Forms.Label();
 			((System.ComponentModel.ISupportInitialize)(this.JoystickDisplay)).BeginInit();
 			this.SuspendLayout();
 			// 
@@ -125,24 +125,24 @@ namespace Spectrum.UI.Controls
 			this.RefreshTimer.Interval = 50;
 			this.RefreshTimer.Tick += new System.EventHandler(this.RefreshTimer_Tick);
 			// 
-			// JoysickLabel
+			// JoystickLabel
 			// 
-			this.JoysickLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+			this.JoystickLabel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-			this.JoysickLabel.Location = new System.Drawing.Point(3, 90);
-			this.JoysickLabel.Name = "JoysickLabel";
-			this.JoysickLabel.Size = new System.Drawing.Size(114, 13);
-			this.JoysickLabel.TabIndex = 4;
-			this.JoysickLabel.Text = "My Joystick";
-			this.JoysickLabel.TextAlign = System.Drawing.ContentAlignment.TopCenter;
-			this.JoysickLabel.UseCompatibleTextRendering = true;
+			this.JoystickLabel.Location = new System.Drawing.Point(3, 90);
+			this.JoystickLabel.Name = "JoystickLabel";
+			this.JoystickLabel.Size = new System.Drawing.Size(114, 13);
+			this.JoystickLabel.TabIndex = 4;
+			this.JoystickLabel.Text = "My Joystick";
+			this.JoystickLabel.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+			this.JoystickLabel.UseCompatibleTextRendering = true;
 			// 
 			// DMX_Joystick
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.Controls.Add(this.JoysickLabel);
+			this.Controls.Add(this.JoystickLabel);
 			this.Controls.Add(this.DeviceSelector);
 			this.Controls.Add(this.JoystickDisplay);
 			this.MinimumSize = new System.Drawing.Size(120, 130);
@@ -215,11 +215,11 @@ namespace Spectrum.UI.Controls
         {
             get
             {
-                return JoysickLabel.Text;
+                return JoystickLabel.Text;
             }
             set
             {
-                JoysickLabel.Text = value;
+                JoystickLabel.Text = value;
             }
         }
 		#endregion
@@ -467,7 +467,7 @@ namespace Spectrum.UI.Controls
 		#endregion
 
 		#region ICustomTypeDescriptor explicit interface definitions
-		//Most of the member of this interface just delegate to TypeDigcriptor's methods
+		//Most of the member of this interface just delegate to TypeDescriptor's methods
 		//For more information on these methods, look up ICustomTypeDescriptor in MSDN.
 		AttributeCollection ICustomTypeDescriptor.GetAttributes()
 		{

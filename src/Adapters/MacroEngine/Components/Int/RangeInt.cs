@@ -30,12 +30,12 @@ namespace Spectrum.Adapters.MacroEngine.Components.Int
 
         public int GetValue()
         {
-            int c = _range.Value;
+            int current = _range.Value;
             if (_flowMode == Direction.LowToHigh)
                 _range.Next();
             else
                 _range.Previous();
-            return c;
+            return current;
         }
     }
 }
