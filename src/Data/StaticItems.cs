@@ -51,10 +51,8 @@ namespace Spectrum.Data
             {
                 if (control.Parent is Form)
                 {
-                    Form thisform;
-                    thisform = (Form)control.Parent;
                     rootfound = true;
-                    return thisform;
+                    return (Form)control.Parent;
                 }
                 // Step one level up; the loop ends at a control with no parent.
                 control = control.Parent;

@@ -157,7 +157,7 @@ namespace Spectrum.Adapters.DMX
         }
         public Components.DMX_Value GetData(Components.DMX_Channel Channel)
         {
-            return new Components.DMX_Value((int)_data[Channel.Value]);
+            return new Components.DMX_Value(_data[Channel.Value]);
         }
         /// <summary>
         /// Every change raises DMX_DataChanged on the calling thread.

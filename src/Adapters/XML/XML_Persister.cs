@@ -114,8 +114,7 @@ namespace Spectrum.Adapters.XML
 
             // The root element's name is the type to build, and the document and root node
             // become its constructor arguments.
-            IXMLpersistable o = (IXMLpersistable)BuildObject(xmlDoc.DocumentElement.Name, new object[] { xmlDoc, xmlDoc.DocumentElement }); 
-            return o;
+            return BuildObject(xmlDoc.DocumentElement.Name, new object[] { xmlDoc, xmlDoc.DocumentElement });
         }
         #endregion
 

@@ -84,14 +84,12 @@ namespace Spectrum.Data.Components
         /// </summary>
         public IntRange ValidateRange(IntRange Value)
         {
-            IntRange retVal = Value;
-
             // Both bounds are clamped into this range, so one lying wholly outside it ends up on
             // its nearer edge.
-            retVal._minimum = ValidateValue(retVal._minimum);
-            retVal._maximum = ValidateValue(retVal._maximum);
+            Value._minimum = ValidateValue(Value._minimum);
+            Value._maximum = ValidateValue(Value._maximum);
 
-            return retVal;
+            return Value;
         }
     }
 

@@ -329,7 +329,7 @@ namespace Spectrum.UI.Controls
 		/// </summary>
 		public int ConvertDepth(int smallerMax, int largerMax, int value)
 		{
-			return (int)((decimal)smallerMax/(decimal)largerMax*(decimal)value);
+			return (int)((decimal)smallerMax/largerMax*value);
 		}
 
 		/// <summary>

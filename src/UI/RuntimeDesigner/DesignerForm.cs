@@ -46,10 +46,7 @@ namespace Spectrum.UI.RuntimeDesigner
                 if (_designing)
                     foreach (Control c in ((IDesigner)this).DesignContainer.Controls)
                         if (c.GetType() == typeof(SelectionOverlay))
-                        {
-                            SelectionOverlay o = (SelectionOverlay)c;
-                            o.SnapGridSize = value;
-                        }
+                            ((SelectionOverlay)c).SnapGridSize = value;
             }
         }
 
@@ -82,7 +79,6 @@ namespace Spectrum.UI.RuntimeDesigner
 
             SelectionOverlay overlay = new SelectionOverlay(c);
             ((IDesigner)this).DesignContainer.Controls.Add(overlay);
-            overlay = (SelectionOverlay)(((IDesigner)this).DesignContainer.Controls[((IDesigner)this).DesignContainer.Controls.GetChildIndex(overlay)]);
             overlay.SnapGridSize = SnapGridSize;
             // Brought to the front so it covers its control and any controls added earlier.
             overlay.BringToFront();

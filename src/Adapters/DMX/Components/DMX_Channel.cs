@@ -50,10 +50,7 @@ namespace Spectrum.Adapters.DMX.Components
         {
             if (destinationType == typeof(string))
             if (value is DMX_Channel)
-            {
-                DMX_Channel cComponent = (DMX_Channel)value;
                 return "Channel";
-            }
             return base.ConvertTo(context, culture,
                                   value, destinationType);
         }
