@@ -343,8 +343,8 @@ namespace Spectrum.UI.Controls
 			Pen pen = new Pen(Color.Red);
 
 			// convert velocity axes values to display positions.
-			int displayX = ConvertDepth(JoystickDisplay.Width, 255, AxisX);
-			int displayY = ConvertDepth(JoystickDisplay.Height, 255, AxisY);
+			int displayX = ConvertDepth(JoystickDisplay.Width, _axisX.Range.Maximum, AxisX);
+			int displayY = ConvertDepth(JoystickDisplay.Height, _axisY.Range.Maximum, AxisY);
 
 			// 5% of width & height
 			int boxRadiusX = (int)(JoystickDisplay.Width*0.05);
@@ -404,8 +404,8 @@ namespace Spectrum.UI.Controls
 				return;
 
 			// Convert plot point to absolute DMX value.
-			AxisX = ConvertDepth(255, JoystickDisplay.Width, e.X);
-			AxisY = ConvertDepth(255, JoystickDisplay.Height, e.Y);
+			AxisX = ConvertDepth(_axisX.Range.Maximum, JoystickDisplay.Width, e.X);
+			AxisY = ConvertDepth(_axisY.Range.Maximum, JoystickDisplay.Height, e.Y);
 		}
 
 		private void JoystickDisplay_MouseUp(object sender, MouseEventArgs e)
